@@ -17,7 +17,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             foreach (var g in Engine.scene.ToArray())
                 for (var t = g.transform; t != null; t = t.parent)
-                    if (t == original.transform && g.Copy(map) != null) break;
+                    if (t == original.transform) { g.Copy(map); break; }
             foreach (var o in map.Values)
                 for (var type = o.GetType(); type != null; type = type.BaseType)
                     foreach (var field in type.GetFields(Instance | Public | NonPublic | DeclaredOnly))
