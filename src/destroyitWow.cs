@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 public class destroyitWow : MonoBehaviour {
 	public float timeToDestroy;
+	int shown;
 	// Use this for initialization
 	void Start () {
 	
@@ -20,15 +21,16 @@ public class destroyitWow : MonoBehaviour {
 		temp.a = 1f;
 		gameObject.GetComponent<Text>().color = temp;
 		// Each call shows the text fully opaque, then hides it after timeToDestroy.
-		StartCoroutine(Example());
+		StartCoroutine(Example(++shown));
 	}
 
-	IEnumerator Example()
+	IEnumerator Example(int call)
 	{
 	    Debug.Log("Yirld");
 	    // Scaled time, so the wait stalls while the game is paused.
 	    yield return new WaitForSeconds(timeToDestroy);
 		Debug.Log("Waited");
+		if (call != shown) yield break;
 			Color tempa = gameObject.GetComponent<Text>().color;
 		tempa.a = 0f;
 		gameObject.GetComponent<Text>().color = tempa;

@@ -160,6 +160,8 @@ public class GameTests
         Frames(16);
         Assert.Equal(1, wow.color.a);
         scene.helpButton.Press();
+        Frames(4);
+        scene.wow.Reset();
         Frames(7);
         Assert.Equal(1, wow.color.a);
         Frames(1);
