@@ -74,9 +74,7 @@ public class UpgradeHandler : MonoBehaviour
 
             }
             upgr.icon.sprite = item.image;
-            float currentheigh = upgrades.Length / 2;
-            currentheigh = -37;
-            transform.localPosition = new Vector3(0, currentheigh, 0);
+            transform.localPosition = new Vector3(0, -37, 0);
             upgr.thisButton.transform.localScale = new Vector3(1, 1, 1);
             // Each listener captures its own upgrade, so a click buys the upgrade of the button
             // that was pressed.
