@@ -156,11 +156,10 @@ public class UpgradeHandler : MonoBehaviour
             buy.Play();
             coinhandler.totalcoins -= bought.cost;
             bought.count++;
-            double coststart= bought.coststart;
             // The new price grows with the level: coststart * 2.4^(count-1), then raised to the
             // power 1.3. With coststart 10, level 1 costs 10^1.3 ≈ 19.95 and level 2 costs 24^1.3
             // ≈ 62.3. The maths runs in float, so very high levels lose precision.
-            double temp = coststart * Mathf.Pow(2.4F, bought.count-1);
+            double temp = bought.coststart * Mathf.Pow(2.4F, bought.count-1);
             temp = Mathf.Pow((float)temp, 1.3F);
             bought.cost = temp;
 
