@@ -21,10 +21,10 @@ public class destroyitWow : MonoBehaviour {
 		temp.a = 1f;
 		gameObject.GetComponent<Text>().color = temp;
 		// Each call shows the text fully opaque, then hides it after timeToDestroy.
-		StartCoroutine(Example(++shown));
+		StartCoroutine(HideAfterTime(++shown));
 	}
 
-	IEnumerator Example(int call)
+	IEnumerator HideAfterTime(int call)
 	{
 	    Debug.Log("Yirld");
 	    // Scaled time, so the wait stalls while the game is paused.
